@@ -173,6 +173,16 @@ public class GameControl : MonoBehaviour
         cumulatedPrizeText.text = cumulatedPrize + " $";
     }
 
+    private void ToggleNeonFrames()
+    {
+        // Flips whether each frame is drawn; which frames are lit stays with CheckResults.
+        foreach (GameObject neonFrame in neonFrames)
+        {
+            SpriteRenderer frameRenderer = neonFrame.GetComponent<SpriteRenderer>();
+            frameRenderer.enabled = !frameRenderer.enabled;
+        }
+    }
+
 
     private void CheckInternetConnection()
     {

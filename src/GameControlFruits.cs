@@ -189,6 +189,16 @@ public class GameControlFruits : MonoBehaviour
         cumulatedPrizeText.text = cumulatedPrize.ToString()+" $";
     }
 
+    void ToggleNeonFrames()
+    {
+        // Flips whether each frame is drawn; which frames are lit stays with CheckResults.
+        foreach (GameObject neonFrame in neonFrames)
+        {
+            SpriteRenderer frameRenderer = neonFrame.GetComponent<SpriteRenderer>();
+            frameRenderer.enabled = !frameRenderer.enabled;
+        }
+    }
+
     /// <summary>
     /// Raises the bet by 50 only while it is below the balance. Example: balance 120 and bet 100
     /// gives a bet of 150. Otherwise the pop-up panel opens.

@@ -364,6 +364,15 @@ public class GameControlVegas : MonoBehaviour
     {
         cumulatedPrizeText.text = cumulatedPrize.ToString() + " $";
     }
+    private void ToggleNeonFrames()
+    {
+        // Flips whether each frame is drawn; which frames are lit stays with CheckResults.
+        foreach (GameObject neonFrame in neonFrames)
+        {
+            SpriteRenderer frameRenderer = neonFrame.GetComponent<SpriteRenderer>();
+            frameRenderer.enabled = !frameRenderer.enabled;
+        }
+    }
     public void IncreaseBet() //Event for increase bet button
     {
 

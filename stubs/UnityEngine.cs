@@ -39,9 +39,13 @@ namespace UnityEngine
         // A hidden panel hides what it holds.
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-        public T AddComponent<T>() where T : Component, new()
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+        public Component AddComponent(Type componentType)
         {
-            T component = new T { gameObject = this, name = name };
+            Component component = (Component)Activator.CreateInstance(componentType);
+            component.gameObject = this;
+            component.name = name;
             components.Add(component);
             if (component is MonoBehaviour script) Engine.scripts.Add(script);
             return component;

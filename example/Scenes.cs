@@ -1,0 +1,133 @@
+// The host's part of each scene, which Unity would read from the scene files: the objects, their
+// components, the fields that the Inspector sets and the buttons' OnClick bindings.
+using System;
+using System.Linq;
+using System.Reflection;
+using TMPro;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+public static class Scenes
+{
+    // Each reel stands on one of the stops that its Rotate reads, so a spin ends on a symbol set.
+    private static readonly float[] ReelStops = { 7f, 5.5f, 4f, 2.5f, 1f };
+
+    public static void Register()
+    {
+        Engine.RegisterScene("SampleScene", () => Slots<GameControl>(typeof(Row), typeof(Row2), typeof(Row3), typeof(Row4), typeof(Row5)));
+        Engine.RegisterScene("Fruits", () => Slots<GameControlFruits>(typeof(Row11), typeof(Row22), typeof(Row33), typeof(Row44), typeof(Row55)));
+        Engine.RegisterScene("Vegas", Vegas);
+    }
+
+    private static void Vegas()
+    {
+        GameControlVegas control = Slots<GameControlVegas>(typeof(Row111), typeof(Row222), typeof(Row333), typeof(Row444), typeof(Row555));
+        string[] numbers = { "one", "two", "three", "four" };
+        for (int line = 1; line <= 4; line++)
+        {
+            Set(control, numbers[line - 1], Button(numbers[line - 1], null, control, "ChangeSprite" + line));
+            foreach (string side in new[] { "right", "left" })
+            {
+                string shown = side[0] + line.ToString() + line, hidden = shown + side[0];
+                SpriteRenderer marker = new GameObject(side + line).AddComponent<SpriteRenderer>();
+                marker.sprite = Placeholder<Sprite>(hidden);
+                Set(control, side + line, marker.gameObject);
+                Set(control, shown, Placeholder<Sprite>(shown));
+                Set(control, hidden, marker.sprite);
+            }
+        }
+        control.lineComb = Enumerable.Range(1, 4).Select(i => Hidden(new GameObject("lineComb" + i))).ToArray();
+    }
+
+    /// <summary>A slot machine: its controller, five reels, the handle, frames, texts and buttons.</summary>
+    private static T Slots<T>(params Type[] reels) where T : MonoBehaviour
+    {
+        Audio();
+        GameObject machine = new GameObject("GameControl");
+        T control = machine.AddComponent<T>();
+        machine.AddComponent<ParticleSystem>();
+        for (int i = 0; i < reels.Length; i++)
+        {
+            GameObject reel = new GameObject(reels[i].Name);
+            reel.transform.position = new Vector2(2f * i, ReelStops[i]);
+            Set(control, i == 0 ? "rows" : "rows" + (i + 1), reel.AddComponent(reels[i]));
+        }
+        Set(control, "handle", new GameObject("handle").transform);
+        Set(control, "neonFrames", Enumerable.Range(1, 4).Select(i => Hidden(Frame("neon" + i))).ToArray());
+        Set(control, "prizeText", Text("prize", ""));
+        Set(control, "cumulatedPrizeText", Text("balance", ""));
+        Set(control, "BettingAmountText", Text("bet", "100"));
+        Set(control, "plusButton", Button("plus", null, control, "IncreaseBet"));
+        Set(control, "minusButton", Button("minus", null, control, "DecreaseBet"));
+        Set(control, "spinnButton", Button("spin", null, control, "SpinButtonClicked"));
+        Set(control, "maxBettButton", Button("max", null, control, "MaxBet"));
+        Set(control, "resetBettingAmount", Button("reset", null, control, "ResetBet"));
+        Button("click", null, control, "cli");
+        GameObject popUp = new GameObject("popUpAd");
+        Set(control, "popUpAd", popUp);
+        Button("close", popUp, control, "ClosePanelAd");
+        Button("reward", popUp, control, "RewardClaimed");
+        Set(control, "_musicSlider", Slider("music"));
+        Set(control, "_sfxSlider", Slider("sfx"));
+        Set(control, "noInternetCanvas", Hidden(new GameObject("noInternet")).AddComponent<Canvas>());
+        return control;
+    }
+
+    private static void Audio()
+    {
+        AudioManager manager = new GameObject("AudioManager").AddComponent<AudioManager>();
+        manager.musicSource = new GameObject("music source").AddComponent<AudioSource>();
+        manager.sfxSource = new GameObject("sfx source").AddComponent<AudioSource>();
+        manager.musicSounds = Sounds("win");
+        manager.sfxSounds = Sounds("cli", "gameOpen", "slotMachine", "claiming", "wheelWin", "wheelSpinning");
+    }
+
+    private static Sound[] Sounds(params string[] names) =>
+        names.Select(n => new Sound { name = n, clip = Placeholder<AudioClip>(n) }).ToArray();
+
+    /// <summary>Blank placeholder art and sound, named as the scripts know it.</summary>
+    private static T Placeholder<T>(string name) where T : UnityEngine.Object, new() => new T { name = name };
+
+    private static GameObject Frame(string name)
+    {
+        GameObject frame = new GameObject(name);
+        frame.AddComponent<SpriteRenderer>();
+        return frame;
+    }
+
+    private static GameObject Hidden(GameObject gameObject)
+    {
+        gameObject.SetActive(false);
+        return gameObject;
+    }
+
+    private static TextMeshProUGUI Text(string name, string text, GameObject parent = null)
+    {
+        TextMeshProUGUI label = Child(name, parent).AddComponent<TextMeshProUGUI>();
+        label.text = text;
+        return label;
+    }
+
+    private static Slider Slider(string name) => new GameObject(name).AddComponent<Slider>();
+
+    /// <summary>A button whose OnClick calls each named method of the target, as the Inspector binds it.</summary>
+    private static Button Button(string name, GameObject parent, object target, params string[] methods)
+    {
+        Button button = Child(name, parent).AddComponent<Button>();
+        foreach (string method in methods)
+            button.onClick.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), target, method));
+        return button;
+    }
+
+    private static GameObject Child(string name, GameObject parent)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.parent = parent?.transform;
+        return child;
+    }
+
+    /// <summary>Sets a field as the Inspector does, private [SerializeField] ones included.</summary>
+    private static void Set(object target, string field, object value) =>
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+}
