@@ -15,14 +15,70 @@ public static class Scenes
 
     public static void Register()
     {
-        Engine.RegisterScene("SampleScene", () => Slots<GameControl>(typeof(Row), typeof(Row2), typeof(Row3), typeof(Row4), typeof(Row5)));
-        Engine.RegisterScene("Fruits", () => Slots<GameControlFruits>(typeof(Row11), typeof(Row22), typeof(Row33), typeof(Row44), typeof(Row55)));
+        Engine.RegisterScene("Lobby", Lobby);
+        Engine.RegisterScene("SampleScene", SampleScene);
+        Engine.RegisterScene("Fruits", () => Slots<GameControlFruits>(out _, typeof(Row11), typeof(Row22), typeof(Row33), typeof(Row44), typeof(Row55)));
         Engine.RegisterScene("Vegas", Vegas);
+    }
+
+    private static void Lobby()
+    {
+        Audio();
+        Rewarded rewarded = new GameObject("Rewarded").AddComponent<Rewarded>();
+        LobbyControl lobby = new GameObject("LobbyControl").AddComponent<LobbyControl>();
+        lobby.cumulatedPrizeText = Text("balance", "");
+        lobby.popUpAd = new GameObject("popUpAd");
+        Button("close", lobby.popUpAd, lobby, "ClosePanelAd");
+        Button("reward", lobby.popUpAd, lobby.RewardClaimed, rewarded.ShowRewardedAd);
+        lobby._musicSlider = Slider("music");
+        lobby._sfxSlider = Slider("sfx");
+        lobby.noInternetCanvas = Hidden(new GameObject("noInternet")).AddComponent<Canvas>();
+        Wheel<RouletteLoby>(rewarded);
+        FreeCoins<FreeCoinsLobby>("coins", rewarded);
+    }
+
+    private static void SampleScene()
+    {
+        Slots<GameControl>(out Rewarded rewarded, typeof(Row), typeof(Row2), typeof(Row3), typeof(Row4), typeof(Row5));
+        Wheel<Roulette>(rewarded);
+        FreeCoins<FreeCoins>("coins", rewarded);
+        FreeCoins<testt>("bonus", null);
+    }
+
+    /// <summary>The prize wheel: a Rigidbody2D turns it, the spin button starts it and claimNow, shown once it stops, claims.</summary>
+    private static void Wheel<T>(Rewarded rewarded) where T : MonoBehaviour
+    {
+        GameObject wheel = new GameObject("wheel");
+        wheel.AddComponent<Rigidbody2D>();
+        T roulette = wheel.AddComponent<T>();
+        Set(roulette, "RotatePower", 1200f);
+        Set(roulette, "StopPower", 300f);
+        Set(roulette, "resultText", Text("wheelResult", ""));
+        Set(roulette, "balanceText", Text("wheelBalance", ""));
+        Set(roulette, "clickMe", new GameObject("clickMe").AddComponent<Image>());
+        Button("spinWheel", null, roulette, "Rotete", "WheelSpinningSound");
+        Set(roulette, "claimNow", Hidden(Button("claimNow", null, roulette, "ClaimPrize").gameObject).GetComponent<Button>());
+        Set(roulette, "rewarded", rewarded);
+    }
+
+    /// <summary>Three free-coin buttons with their toasts; the script adds the buttons' listeners itself.</summary>
+    private static void FreeCoins<T>(string prefix, Rewarded rewarded) where T : MonoBehaviour
+    {
+        T coins = new GameObject(prefix).AddComponent<T>();
+        string[] numbers = { "first", "second", "third" }, amounts = { "200", "500", "1000" };
+        for (int i = 0; i < 3; i++)
+        {
+            Set(coins, numbers[i] + "Button", Button(prefix + amounts[i], null));
+            TextMeshProUGUI toast = Text(prefix + "Toast" + (i + 1), "");
+            Set(coins, "toastMessageText" + (i + 1), toast);
+            Set(coins, "animator" + (i + 1), toast.gameObject.AddComponent<Animator>());
+        }
+        if (rewarded != null) Set(coins, "rewarded", rewarded);
     }
 
     private static void Vegas()
     {
-        GameControlVegas control = Slots<GameControlVegas>(typeof(Row111), typeof(Row222), typeof(Row333), typeof(Row444), typeof(Row555));
+        GameControlVegas control = Slots<GameControlVegas>(out _, typeof(Row111), typeof(Row222), typeof(Row333), typeof(Row444), typeof(Row555));
         string[] numbers = { "one", "two", "three", "four" };
         for (int line = 1; line <= 4; line++)
         {
@@ -41,9 +97,10 @@ public static class Scenes
     }
 
     /// <summary>A slot machine: its controller, five reels, the handle, frames, texts and buttons.</summary>
-    private static T Slots<T>(params Type[] reels) where T : MonoBehaviour
+    private static T Slots<T>(out Rewarded rewarded, params Type[] reels) where T : MonoBehaviour
     {
         Audio();
+        rewarded = new GameObject("Rewarded").AddComponent<Rewarded>();
         GameObject machine = new GameObject("GameControl");
         T control = machine.AddComponent<T>();
         machine.AddComponent<ParticleSystem>();
@@ -67,7 +124,7 @@ public static class Scenes
         GameObject popUp = new GameObject("popUpAd");
         Set(control, "popUpAd", popUp);
         Button("close", popUp, control, "ClosePanelAd");
-        Button("reward", popUp, control, "RewardClaimed");
+        Button("reward", popUp, control, "RewardClaimed").onClick.AddListener(rewarded.ShowRewardedAd);
         Set(control, "_musicSlider", Slider("music"));
         Set(control, "_sfxSlider", Slider("sfx"));
         Set(control, "noInternetCanvas", Hidden(new GameObject("noInternet")).AddComponent<Canvas>());
@@ -112,11 +169,13 @@ public static class Scenes
     private static Slider Slider(string name) => new GameObject(name).AddComponent<Slider>();
 
     /// <summary>A button whose OnClick calls each named method of the target, as the Inspector binds it.</summary>
-    private static Button Button(string name, GameObject parent, object target, params string[] methods)
+    private static Button Button(string name, GameObject parent, object target, params string[] methods) =>
+        Button(name, parent, methods.Select(m => (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), target, m)).ToArray());
+
+    private static Button Button(string name, GameObject parent, params UnityAction[] calls)
     {
         Button button = Child(name, parent).AddComponent<Button>();
-        foreach (string method in methods)
-            button.onClick.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), target, method));
+        foreach (UnityAction call in calls) button.onClick.AddListener(call);
         return button;
     }
 

@@ -26,8 +26,8 @@ public class FreeCoins : MonoBehaviour
 
     private void Start()
     {
-        // The balance is copied once here; later changes to cumulatedPrize elsewhere are not seen,
-        // and each claim writes this copy back.
+        // Balance at start; each claim adds its coins to GameControl's current balance and writes
+        // the total back.
         balanceAmountFree = gameControl.cumulatedPrize;
         firstButton.onClick.AddListener(Claim200Coins);
         secondButton.onClick.AddListener(Claim500Coins);
@@ -138,7 +138,7 @@ public class FreeCoins : MonoBehaviour
     private IEnumerator DelayedClaim1CoinsBack(float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
-        balanceAmountFree += 200;
+        balanceAmountFree = gameControl.cumulatedPrize + 200;
         lastClaimTime1 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
         PlayerPrefs.SetString("LastClaimTime1", lastClaimTime1.ToString());
@@ -151,7 +151,7 @@ public class FreeCoins : MonoBehaviour
     private IEnumerator DelayedClaim2CoinsBack(float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
-        balanceAmountFree += 200;
+        balanceAmountFree = gameControl.cumulatedPrize + 200;
         lastClaimTime1 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
         PlayerPrefs.SetString("LastClaimTime1", lastClaimTime1.ToString());
@@ -163,7 +163,7 @@ public class FreeCoins : MonoBehaviour
     private IEnumerator DelayedClaim3CoinsBack(float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
-        balanceAmountFree += 500;
+        balanceAmountFree = gameControl.cumulatedPrize + 500;
         lastClaimTime2 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
         PlayerPrefs.SetString("LastClaimTime2", lastClaimTime2.ToString());
@@ -175,7 +175,7 @@ public class FreeCoins : MonoBehaviour
     private IEnumerator DelayedClaim4CoinsBack(float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
-        balanceAmountFree += 500;
+        balanceAmountFree = gameControl.cumulatedPrize + 500;
         lastClaimTime2 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
         PlayerPrefs.SetString("LastClaimTime2", lastClaimTime2.ToString());
@@ -187,7 +187,7 @@ public class FreeCoins : MonoBehaviour
     private IEnumerator DelayedClaim5CoinsBack(float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
-        balanceAmountFree += 1000;
+        balanceAmountFree = gameControl.cumulatedPrize + 1000;
         lastClaimTime3 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
         PlayerPrefs.SetString("LastClaimTime3", lastClaimTime3.ToString());
@@ -199,7 +199,7 @@ public class FreeCoins : MonoBehaviour
     private IEnumerator DelayedClaim6CoinsBack(float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
-        balanceAmountFree += 1000;
+        balanceAmountFree = gameControl.cumulatedPrize + 1000;
         lastClaimTime3 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
         PlayerPrefs.SetString("LastClaimTime3", lastClaimTime3.ToString());

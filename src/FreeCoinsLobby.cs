@@ -26,8 +26,8 @@ public class FreeCoinsLobby : MonoBehaviour
 
     private void Start()
     {
-        // The balance is read once at start; claims made in the other scene are not reflected
-        // until this object restarts.
+        // Balance at start; each claim adds its coins to LobbyControl's current balance and writes
+        // the total back.
         balanceAmountFree = gameControl.cumulatedPrize;
         firstButton.onClick.AddListener(Claim200Coins);
         secondButton.onClick.AddListener(Claim500Coins);
@@ -132,7 +132,7 @@ public class FreeCoinsLobby : MonoBehaviour
     private IEnumerator DelayedClaim1CoinsBack(float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
-        balanceAmountFree += 200;
+        balanceAmountFree = gameControl.cumulatedPrize + 200;
         lastClaimTime1 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
         PlayerPrefs.SetString("LastClaimTime1", lastClaimTime1.ToString());
@@ -145,7 +145,7 @@ public class FreeCoinsLobby : MonoBehaviour
     private IEnumerator DelayedClaim2CoinsBack(float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
-        balanceAmountFree += 200;
+        balanceAmountFree = gameControl.cumulatedPrize + 200;
         lastClaimTime1 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
         PlayerPrefs.SetString("LastClaimTime1", lastClaimTime1.ToString());
@@ -157,7 +157,7 @@ public class FreeCoinsLobby : MonoBehaviour
     private IEnumerator DelayedClaim3CoinsBack(float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
-        balanceAmountFree += 500;
+        balanceAmountFree = gameControl.cumulatedPrize + 500;
         lastClaimTime2 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
         PlayerPrefs.SetString("LastClaimTime2", lastClaimTime2.ToString());
@@ -169,7 +169,7 @@ public class FreeCoinsLobby : MonoBehaviour
     private IEnumerator DelayedClaim4CoinsBack(float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
-        balanceAmountFree += 500;
+        balanceAmountFree = gameControl.cumulatedPrize + 500;
         lastClaimTime2 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
         PlayerPrefs.SetString("LastClaimTime2", lastClaimTime2.ToString());
@@ -181,7 +181,7 @@ public class FreeCoinsLobby : MonoBehaviour
     private IEnumerator DelayedClaim5CoinsBack(float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
-        balanceAmountFree += 1000;
+        balanceAmountFree = gameControl.cumulatedPrize + 1000;
         lastClaimTime3 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
         PlayerPrefs.SetString("LastClaimTime3", lastClaimTime3.ToString());
@@ -193,7 +193,7 @@ public class FreeCoinsLobby : MonoBehaviour
     private IEnumerator DelayedClaim6CoinsBack(float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
-        balanceAmountFree += 1000;
+        balanceAmountFree = gameControl.cumulatedPrize + 1000;
         lastClaimTime3 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
         PlayerPrefs.SetString("LastClaimTime3", lastClaimTime3.ToString());

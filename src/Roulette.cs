@@ -40,8 +40,8 @@ public class Roulette : MonoBehaviour
     void Start()
     {
         rbody = GetComponent<Rigidbody2D>();
-            // Local copy of the balance; ClaimNowWheel adds to this copy and pushes the total back
-            // to GameControl.
+            // Balance at start; ClaimNowWheel adds the prize to GameControl's current balance and
+            // pushes the total back to it.
             balanceAmount =gameControl.cumulatedPrize;
         Debug.Log("l balance amount howa " +balanceAmount.ToString());
 
@@ -184,7 +184,7 @@ public class Roulette : MonoBehaviour
     {
         // WheelResult is added each time this runs, so claiming the same spin twice credits it
         // twice.
-        balanceAmount = balanceAmount + WheelResult;
+        balanceAmount = gameControl.cumulatedPrize + WheelResult;
          Debug.Log("claimNowWheel rah sted3inaha w lbalance amount howa " + balanceAmount.ToString());
         AudioManager.Instance.PlayMusic("win");
 

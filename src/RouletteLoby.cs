@@ -40,8 +40,8 @@ public class RouletteLoby : MonoBehaviour
     void Start()
     {
         rbody = GetComponent<Rigidbody2D>();
-            // Local balance; ClaimNowWheel adds the prize here and pushes the total back to
-            // LobbyControl.
+            // Balance at start; ClaimNowWheel adds the prize to LobbyControl's current balance and
+            // pushes the total back to it.
             balanceAmount =lobbyControl.cumulatedPrize;
         Debug.Log("l balance amount howa& " +balanceAmount.ToString());
     }
@@ -178,7 +178,7 @@ public class RouletteLoby : MonoBehaviour
     public void ClaimNowWheel()
     {
         // Adds the prize once per call; a second call for the same spin credits it again.
-        balanceAmount = balanceAmount + WheelResult;
+        balanceAmount = lobbyControl.cumulatedPrize + WheelResult;
          Debug.Log("claimNowWheel rah sted3inaha w lbalance amount howa " + balanceAmount.ToString());
 
         AudioManager.Instance.PlayMusic("win");

@@ -19,8 +19,8 @@ public class testt : MonoBehaviour
     public Button thirdButton;  // Button for +1000 coins
 
     /// <summary>
-    /// This is the running balance that each claim adds to. It is seeded from the game's
-    /// cumulatedPrize in Start.
+    /// The balance after the last claim: each claim adds its coins to the game's current
+    /// cumulatedPrize. It is seeded from cumulatedPrize in Start.
     /// </summary>
     private int balanceAmountFree =0; // Balance used for free coin claims
     DateTime lastClaimTime;  // Variable to store last claim time
@@ -41,8 +41,7 @@ public class testt : MonoBehaviour
     void Start()
     {
         
-        // Copies the prize at startup. Later changes to cumulatedPrize made elsewhere are not
-        // reflected here until the next Start.
+        // Copies the prize at startup; each claim starts again from the current cumulatedPrize.
         balanceAmountFree= gameControl.cumulatedPrize;
         // Add onClick listeners to the buttons
         firstButton.onClick.AddListener(Claim200Coins);
@@ -57,7 +56,7 @@ public class testt : MonoBehaviour
         // With no stored time, the claim is granted at once.
         if (string.IsNullOrEmpty(lastClaimString1)) // First time claiming
         {
-            balanceAmountFree += 200;  // Add 200 coins
+            balanceAmountFree = gameControl.cumulatedPrize + 200;  // Add 200 coins
             lastClaimTime1 = DateTime.Now;  // Set the last claim time for the first button
             // Writes the new total to the "balance" key and pushes it to GameControl. The stored
             // claim time is saved in the same step.
@@ -75,7 +74,7 @@ public class testt : MonoBehaviour
             // For example, a claim at 10:00 becomes available again from 10:05.
             if (timePassed1 >= TimeSpan.FromMinutes(5))
             {
-                balanceAmountFree += 200;  // Add 200 coins
+                balanceAmountFree = gameControl.cumulatedPrize + 200;  // Add 200 coins
                 lastClaimTime1 = DateTime.Now;  // Set the last claim time for the first button
                 PlayerPrefs.SetInt("balance", balanceAmountFree);
                 PlayerPrefs.SetString("LastClaimTime1", lastClaimTime1.ToString());
@@ -102,7 +101,7 @@ public class testt : MonoBehaviour
         // key.
         if (string.IsNullOrEmpty(lastClaimString2)) // First time claiming
         {
-            balanceAmountFree += 500;  // Add 500 coins
+            balanceAmountFree = gameControl.cumulatedPrize + 500;  // Add 500 coins
             lastClaimTime2 = DateTime.Now;  // Set the last claim time for the second button
             PlayerPrefs.SetInt("balance", balanceAmountFree);
             PlayerPrefs.SetString("LastClaimTime2", lastClaimTime2.ToString());
@@ -117,7 +116,7 @@ public class testt : MonoBehaviour
             // For example, with 9 minutes passed the toast shows 06:00 remaining.
             if (timePassed2 >= TimeSpan.FromMinutes(15))
             {
-                balanceAmountFree += 500;  // Add 500 coins
+                balanceAmountFree = gameControl.cumulatedPrize + 500;  // Add 500 coins
                 lastClaimTime2 = DateTime.Now;  // Set the last claim time for the second button
                 PlayerPrefs.SetInt("balance", balanceAmountFree);
                 PlayerPrefs.SetString("LastClaimTime2", lastClaimTime2.ToString());
@@ -142,7 +141,7 @@ public class testt : MonoBehaviour
         // key.
         if (string.IsNullOrEmpty(lastClaimString3)) // First time claiming
         {
-            balanceAmountFree += 1000;  // Add 1000 coins
+            balanceAmountFree = gameControl.cumulatedPrize + 1000;  // Add 1000 coins
             lastClaimTime3 = DateTime.Now;  // Set the last claim time for the third button
             PlayerPrefs.SetInt("balance", balanceAmountFree);
             PlayerPrefs.SetString("LastClaimTime3", lastClaimTime3.ToString());
@@ -157,7 +156,7 @@ public class testt : MonoBehaviour
             // The check is inclusive, so exactly 30 minutes since the last claim is enough.
             if (timePassed3 >= TimeSpan.FromMinutes(30))
             {
-                balanceAmountFree += 1000;  // Add 1000 coins
+                balanceAmountFree = gameControl.cumulatedPrize + 1000;  // Add 1000 coins
                 lastClaimTime3 = DateTime.Now;  // Set the last claim time for the third button
                 PlayerPrefs.SetInt("balance", balanceAmountFree);
                 PlayerPrefs.SetString("LastClaimTime3", lastClaimTime3.ToString());
