@@ -11,6 +11,7 @@ using UnityEngine.UI;
 public static class Host
 {
     public const float FrameTime = 0.02f;
+    private static readonly string[] Panels = { "popUpAd", "noInternet", "claimNow" };
 
     public static void Open(string scene)
     {
@@ -84,8 +85,8 @@ public static class Host
         SpriteRenderer[] sprites = shown.Select(o => o.GetComponent<SpriteRenderer>()).Where(s => s != null).ToArray();
         List("lit", sprites.Where(s => s.sprite == null).Select(s => s.name + (s.enabled ? "" : " (dark)")));
         List("markers", sprites.Where(s => s.sprite != null).Select(s => s.name + "=" + s.sprite.name));
-        List("shown", shown.Where(o => o.name.StartsWith("lineComb")).Select(o => o.name));
-        List("hidden", Engine.sceneObjects.Where(o => !o.activeSelf && !o.name.StartsWith("neon") && !o.name.StartsWith("lineComb")).Select(o => o.name));
+        List("shown", shown.Where(o => Panels.Contains(o.name) || o.name.StartsWith("lineComb")).Select(o => o.name));
+        List("sliders", shown.Select(o => o.GetComponent<Slider>()).Where(s => s != null).Select(s => s.name + " " + s.value.ToString(CultureInfo.InvariantCulture)));
         List("disabled", shown.Select(o => o.GetComponent<Button>()).Where(b => b != null && !b.interactable).Select(b => b.name));
     }
 

@@ -17,7 +17,7 @@ public static class Scenes
     {
         Engine.RegisterScene("Lobby", Lobby);
         Engine.RegisterScene("SampleScene", SampleScene);
-        Engine.RegisterScene("Fruits", () => Slots<GameControlFruits>(out _, typeof(Row11), typeof(Row22), typeof(Row33), typeof(Row44), typeof(Row55)));
+        Engine.RegisterScene("Fruits", Fruits);
         Engine.RegisterScene("Vegas", Vegas);
     }
 
@@ -30,9 +30,14 @@ public static class Scenes
         lobby.popUpAd = new GameObject("popUpAd");
         Button("close", lobby.popUpAd, lobby, "ClosePanelAd");
         Button("reward", lobby.popUpAd, lobby.RewardClaimed, rewarded.ShowRewardedAd);
-        lobby._musicSlider = Slider("music");
-        lobby._sfxSlider = Slider("sfx");
+        lobby._musicSlider = Slider("music", lobby.MusicVolume);
+        lobby._sfxSlider = Slider("sfx", lobby.SFXVolume);
+        Button("click", null, lobby, "cli");
         lobby.noInternetCanvas = Hidden(new GameObject("noInternet")).AddComponent<Canvas>();
+        SceneTransition transition = Transition();
+        Button("play", null, () => transition.LoadSceneWithTransition("SampleScene"));
+        Button("classic", null, lobby, "OpenSecondScene");
+        Button("lobby", null, lobby, "OpenHomeScene");
         Wheel<RouletteLoby>(rewarded);
         FreeCoins<FreeCoinsLobby>("coins", rewarded);
     }
@@ -40,9 +45,31 @@ public static class Scenes
     private static void SampleScene()
     {
         Slots<GameControl>(out Rewarded rewarded, typeof(Row), typeof(Row2), typeof(Row3), typeof(Row4), typeof(Row5));
+        SceneTransition transition = Transition();
+        Button("home", null, () => transition.BackToHome("Lobby"));
         Wheel<Roulette>(rewarded);
         FreeCoins<FreeCoins>("coins", rewarded);
         FreeCoins<testt>("bonus", null);
+    }
+
+    // Interstitial shows each ad it loads, so it stays out of the scenes that hold AdsManaging.
+    private static void Fruits()
+    {
+        Slots<GameControlFruits>(out _, typeof(Row11), typeof(Row22), typeof(Row33), typeof(Row44), typeof(Row55));
+        new GameObject("Interstitial").AddComponent<Interstitial>();
+    }
+
+    /// <summary>The banner, the interstitial that a scene change shows, and a reload button.</summary>
+    private static SceneTransition Transition()
+    {
+        GameObject ads = new GameObject("Ads");
+        ads.AddComponent<ADS>();
+        SceneTransition transition = new GameObject("transition").AddComponent<SceneTransition>();
+        transition.adsManager = ads.AddComponent<AdsManaging>();
+        transition.transitionAnimator = transition.gameObject.AddComponent<Animator>();
+        transition.transitionAnimator.stateLength = 1f;
+        Button("reload", null, new GameObject("reloader").AddComponent<SceneReloader>(), "ReloadCurrentScene");
+        return transition;
     }
 
     /// <summary>The prize wheel: a Rigidbody2D turns it, the spin button starts it and claimNow, shown once it stops, claims.</summary>
@@ -79,6 +106,7 @@ public static class Scenes
     private static void Vegas()
     {
         GameControlVegas control = Slots<GameControlVegas>(out _, typeof(Row111), typeof(Row222), typeof(Row333), typeof(Row444), typeof(Row555));
+        new GameObject("Interstitial").AddComponent<Interstitial>();
         string[] numbers = { "one", "two", "three", "four" };
         for (int line = 1; line <= 4; line++)
         {
@@ -125,8 +153,10 @@ public static class Scenes
         Set(control, "popUpAd", popUp);
         Button("close", popUp, control, "ClosePanelAd");
         Button("reward", popUp, control, "RewardClaimed").onClick.AddListener(rewarded.ShowRewardedAd);
-        Set(control, "_musicSlider", Slider("music"));
-        Set(control, "_sfxSlider", Slider("sfx"));
+        AudioPrefab sound = new GameObject("AudioPrefab").AddComponent<AudioPrefab>();
+        Set(control, "_musicSlider", sound._musicSlider = Slider("music", sound.MusicVolume));
+        Set(control, "_sfxSlider", sound._sfxSlider = Slider("sfx", sound.SFXVolume));
+        Button("settings", null, sound, "cli");
         Set(control, "noInternetCanvas", Hidden(new GameObject("noInternet")).AddComponent<Canvas>());
         return control;
     }
@@ -166,7 +196,12 @@ public static class Scenes
         return label;
     }
 
-    private static Slider Slider(string name) => new GameObject(name).AddComponent<Slider>();
+    private static Slider Slider(string name, UnityAction onValueChanged)
+    {
+        Slider slider = new GameObject(name).AddComponent<Slider>();
+        slider.onValueChanged.AddListener(value => onValueChanged());
+        return slider;
+    }
 
     /// <summary>A button whose OnClick calls each named method of the target, as the Inspector binds it.</summary>
     private static Button Button(string name, GameObject parent, object target, params string[] methods) =>

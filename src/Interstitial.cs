@@ -16,6 +16,8 @@ public class Interstitial : MonoBehaviour
         MaxSdkCallbacks.Interstitial.OnAdHiddenEvent += OnInterstitialHiddenEvent;
         MaxSdkCallbacks.Interstitial.OnAdDisplayFailedEvent += OnInterstitialAdFailedToDisplayEvent;
 
+        // Load the first interstitial
+        LoadInterstitial();
     }
     private string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
     int retryAttempt;
