@@ -187,7 +187,7 @@ namespace UnityEngine
             }
             foreach (Timer timer in timers.Where(t => t.due <= clock + Epsilon).ToList())
             {
-                if (timer.owner.destroyed || !timers.Contains(timer)) continue;
+                if (timer.owner.destroyed) continue;
                 if (timer.rate > 0) timer.due += timer.rate;
                 else timers.Remove(timer);
                 Call(timer.owner, timer.method);
@@ -344,7 +344,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         // The length of the current state's clip, which the scene sets (Unity reads it from the clip).
-        public float stateLength = 1f;
+        public float stateLength;
 
         public void SetTrigger(string name) { }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { length = stateLength };
