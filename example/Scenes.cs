@@ -189,9 +189,9 @@ public static class Scenes
         return gameObject;
     }
 
-    private static TextMeshProUGUI Text(string name, string text, GameObject parent = null)
+    private static TextMeshProUGUI Text(string name, string text)
     {
-        TextMeshProUGUI label = Child(name, parent).AddComponent<TextMeshProUGUI>();
+        TextMeshProUGUI label = new GameObject(name).AddComponent<TextMeshProUGUI>();
         label.text = text;
         return label;
     }
