@@ -11,13 +11,9 @@ public class MaxSdkBase
     public class ErrorInfo { }
     public class SdkConfiguration { }
 
-    public class Reward
-    {
-        public string Label;
-        public int Amount;
-    }
+    public class Reward { }
 
-    public enum BannerPosition { TopLeft, TopCenter, TopRight, Centered, CenterLeft, CenterRight, BottomLeft, BottomCenter, BottomRight }
+    public enum BannerPosition { BottomCenter }
 }
 
 public class MaxSdkAndroid : MaxSdkBase
@@ -75,7 +71,7 @@ public class MaxSdkAndroid : MaxSdkBase
         }
         Console.WriteLine("[ad] " + kind + " shown");
         events.Displayed?.Invoke(adUnitIdentifier, new AdInfo());
-        events.ReceivedReward?.Invoke(adUnitIdentifier, new Reward { Label = "coins", Amount = 1 }, new AdInfo());
+        events.ReceivedReward?.Invoke(adUnitIdentifier, new Reward(), new AdInfo());
         events.Hidden?.Invoke(adUnitIdentifier, new AdInfo());
     }
 
