@@ -502,7 +502,7 @@ public class GameControlVegas : MonoBehaviour
         }
         if (line2Active)
         {
-            CheckLineForPrize6(s21, s2, s23, s34, s25); //sixth
+            CheckLineForPrize6(s21, s2, s23, s4, s25); //sixth
         }
         if (line3Active)
         {

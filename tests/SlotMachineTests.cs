@@ -71,6 +71,11 @@ public class SlotMachineTests : Stage
         Host.Tap("one");
         Settle("x b x d e", "f x h x j", Blank3, Blank4);
         Assert.Equal("4900 $", Text("balance"));
+
+        // Extra line 2 runs the other way: reel 1, 3 and 5 of line 2 and reel 2 and 4 of line 1.
+        Host.Tap("two");
+        Settle("a x c x e", "x g h i j", Blank3, Blank4);
+        Assert.Equal("5100 $", Text("balance"));
     }
 
     [Fact]
