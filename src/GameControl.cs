@@ -222,7 +222,7 @@ public class GameControl : MonoBehaviour
     public void DecreaseBet() 
     {
         AudioManager.Instance.PlaySFX("cli");
-        // A bet of 50 cannot be lowered further; bets set by MaxBet below 50 are left unchanged.
+        // A bet of 50 cannot be lowered further.
         if(bettingAmount > 50)
         {
             // Change the value of the betting amount
@@ -533,8 +533,8 @@ public class GameControl : MonoBehaviour
     {
         // Define the betting amount has the current user's balance 
         AudioManager.Instance.PlaySFX("cli");
-        // Round the betting amount down to a multiple of 50.
-        int roundedBettingAmount = (int)Math.Floor((double)cumulatedPrize / 50) * 50;
+        // Round the betting amount down to a multiple of 50, but not below the lowest bet of 50.
+        int roundedBettingAmount = Math.Max(50, (int)Math.Floor((double)cumulatedPrize / 50) * 50);
         // Assign the rounded value to the bettingAmount variable
         bettingAmount = roundedBettingAmount;  
         BettingAmountText.text = "" + bettingAmount;

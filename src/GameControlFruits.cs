@@ -511,8 +511,8 @@ public class GameControlFruits : MonoBehaviour
     public void MaxBet()
     {
         AudioManager.Instance.PlaySFX("cli");
-        // Calculate the maximum bet as a multiple of 50
-        int maxBet = (int)System.Math.Floor((double)cumulatedPrize / 50) * 50;
+        // Calculate the maximum bet as a multiple of 50, at least 50
+        int maxBet = System.Math.Max(50, (int)System.Math.Floor((double)cumulatedPrize / 50) * 50);
         // Set the betting amount to the maximum bet
         bettingAmount = maxBet;
         // Update the UI with the new betting amount

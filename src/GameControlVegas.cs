@@ -892,8 +892,8 @@ public class GameControlVegas : MonoBehaviour
     {
         AudioManager.Instance.PlaySFX("cli");
         // Rounds the balance down to a multiple of 50. A balance of 1234 gives a bet of 1200, and
-        // a balance under 50 gives a bet of 0.
-        int maxBet = (int)Math.Floor(cumulatedPrize / 50d) * 50;
+        // a balance under 50 gives the lowest bet, 50.
+        int maxBet = Math.Max(50, (int)Math.Floor(cumulatedPrize / 50d) * 50);
         bettingAmount = maxBet; 
         BettingAmountText.text = bettingAmount.ToString();
     }

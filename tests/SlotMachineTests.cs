@@ -78,11 +78,14 @@ public class SlotMachineTests : Stage
         Assert.Equal("5100 $", Text("balance"));
     }
 
-    [Fact]
-    public void BetButtonsKeepTheBetWithinTheBalance()
+    [Theory]
+    [InlineData("SampleScene")]
+    [InlineData("Fruits")]
+    [InlineData("Vegas")]
+    public void BetButtonsKeepTheBetWithinTheBalance(string scene)
     {
         PlayerPrefs.SetInt("balance", 1234);
-        Open("SampleScene");
+        Open(scene);
         Assert.Equal("1234 $", Text("balance"));
 
         Host.Tap("minus");
@@ -103,6 +106,16 @@ public class SlotMachineTests : Stage
         Host.Wait(1);
         Assert.True(Host.Tap("spin"));
         Assert.Equal("1234 $", Text("balance"));
+
+        // Below 50 the max bet is still 50, which the balance can't cover.
+        Host.Tap("close");
+        Host.Tap("max");
+        Settle("a b c d e", Blank2, Blank3, Blank4);
+        Assert.Equal("34 $", Text("balance"));
+        Host.Tap("max");
+        Assert.Equal("50", Text("bet"));
+        Host.Tap("spin");
+        Assert.True(Host.Find("popUpAd").activeSelf);
     }
 
     [Fact]
