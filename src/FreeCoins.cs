@@ -133,11 +133,13 @@ public class FreeCoins : MonoBehaviour
     
     /// <summary>
     /// Adds the reward, then stores the new balance and the claim time so the cooldown survives a
-    /// restart.
+    /// restart. The button is off while the claim waits, so another tap can't claim again.
     /// </summary>
     private IEnumerator DelayedClaim1CoinsBack(float delayTime)
     {
+        firstButton.interactable = false;
         yield return new WaitForSeconds(delayTime);
+        firstButton.interactable = true;
         balanceAmountFree = gameControl.cumulatedPrize + 200;
         lastClaimTime1 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
@@ -150,7 +152,9 @@ public class FreeCoins : MonoBehaviour
     
     private IEnumerator DelayedClaim2CoinsBack(float delayTime)
     {
+        firstButton.interactable = false;
         yield return new WaitForSeconds(delayTime);
+        firstButton.interactable = true;
         balanceAmountFree = gameControl.cumulatedPrize + 200;
         lastClaimTime1 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
@@ -162,7 +166,9 @@ public class FreeCoins : MonoBehaviour
     
     private IEnumerator DelayedClaim3CoinsBack(float delayTime)
     {
+        secondButton.interactable = false;
         yield return new WaitForSeconds(delayTime);
+        secondButton.interactable = true;
         balanceAmountFree = gameControl.cumulatedPrize + 500;
         lastClaimTime2 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
@@ -174,7 +180,9 @@ public class FreeCoins : MonoBehaviour
     
     private IEnumerator DelayedClaim4CoinsBack(float delayTime)
     {
+        secondButton.interactable = false;
         yield return new WaitForSeconds(delayTime);
+        secondButton.interactable = true;
         balanceAmountFree = gameControl.cumulatedPrize + 500;
         lastClaimTime2 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
@@ -186,7 +194,9 @@ public class FreeCoins : MonoBehaviour
     
     private IEnumerator DelayedClaim5CoinsBack(float delayTime)
     {
+        thirdButton.interactable = false;
         yield return new WaitForSeconds(delayTime);
+        thirdButton.interactable = true;
         balanceAmountFree = gameControl.cumulatedPrize + 1000;
         lastClaimTime3 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
@@ -198,7 +208,9 @@ public class FreeCoins : MonoBehaviour
     
     private IEnumerator DelayedClaim6CoinsBack(float delayTime)
     {
+        thirdButton.interactable = false;
         yield return new WaitForSeconds(delayTime);
+        thirdButton.interactable = true;
         balanceAmountFree = gameControl.cumulatedPrize + 1000;
         lastClaimTime3 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);

@@ -127,11 +127,13 @@ public class FreeCoinsLobby : MonoBehaviour
     
     /// <summary>
     /// Updates the balance and claim time together and saves immediately so a quit right after
-    /// keeps both.
+    /// keeps both. The button is off while the claim waits, so another tap can't claim again.
     /// </summary>
     private IEnumerator DelayedClaim1CoinsBack(float delayTime)
     {
+        firstButton.interactable = false;
         yield return new WaitForSeconds(delayTime);
+        firstButton.interactable = true;
         balanceAmountFree = gameControl.cumulatedPrize + 200;
         lastClaimTime1 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
@@ -144,7 +146,9 @@ public class FreeCoinsLobby : MonoBehaviour
     
     private IEnumerator DelayedClaim2CoinsBack(float delayTime)
     {
+        firstButton.interactable = false;
         yield return new WaitForSeconds(delayTime);
+        firstButton.interactable = true;
         balanceAmountFree = gameControl.cumulatedPrize + 200;
         lastClaimTime1 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
@@ -156,7 +160,9 @@ public class FreeCoinsLobby : MonoBehaviour
     
     private IEnumerator DelayedClaim3CoinsBack(float delayTime)
     {
+        secondButton.interactable = false;
         yield return new WaitForSeconds(delayTime);
+        secondButton.interactable = true;
         balanceAmountFree = gameControl.cumulatedPrize + 500;
         lastClaimTime2 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
@@ -168,7 +174,9 @@ public class FreeCoinsLobby : MonoBehaviour
     
     private IEnumerator DelayedClaim4CoinsBack(float delayTime)
     {
+        secondButton.interactable = false;
         yield return new WaitForSeconds(delayTime);
+        secondButton.interactable = true;
         balanceAmountFree = gameControl.cumulatedPrize + 500;
         lastClaimTime2 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
@@ -180,7 +188,9 @@ public class FreeCoinsLobby : MonoBehaviour
     
     private IEnumerator DelayedClaim5CoinsBack(float delayTime)
     {
+        thirdButton.interactable = false;
         yield return new WaitForSeconds(delayTime);
+        thirdButton.interactable = true;
         balanceAmountFree = gameControl.cumulatedPrize + 1000;
         lastClaimTime3 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
@@ -192,7 +202,9 @@ public class FreeCoinsLobby : MonoBehaviour
     
     private IEnumerator DelayedClaim6CoinsBack(float delayTime)
     {
+        thirdButton.interactable = false;
         yield return new WaitForSeconds(delayTime);
+        thirdButton.interactable = true;
         balanceAmountFree = gameControl.cumulatedPrize + 1000;
         lastClaimTime3 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);

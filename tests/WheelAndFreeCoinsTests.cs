@@ -52,6 +52,7 @@ public class WheelAndFreeCoinsTests : Stage
     {
         Open("SampleScene");
         Host.Tap("coins200");
+        Assert.False(Host.Tap("coins200"));
         Host.Wait(1.9f);
         Assert.Equal("1000 $", Text("balance"));
         Host.Wait(0.2f);
