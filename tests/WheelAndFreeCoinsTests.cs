@@ -113,5 +113,7 @@ public class WheelAndFreeCoinsTests : Stage
         Host.Wait(2.1f);
         Assert.Equal("1030 $", Text("balance"));
         Assert.Equal(1030, PlayerPrefs.GetInt("balance"));
+        Host.Tap("bonus1000");
+        Assert.Equal(2030, PlayerPrefs.GetInt("balance"));
     }
 }
