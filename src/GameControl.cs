@@ -94,7 +94,7 @@ public class GameControl : MonoBehaviour
     void Update()
     {
         // Disable the controls while the rows are rotating
-        if (!rows.rowStopped || !rows2.rowStopped || !rows3.rowStopped && !rows4.rowStopped && !rows5.rowStopped)
+        if (!rows.rowStopped || !rows2.rowStopped || !rows3.rowStopped || !rows4.rowStopped || !rows5.rowStopped)
         {
             prizeValue = 0;
             prizeText.enabled = false;

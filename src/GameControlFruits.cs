@@ -122,7 +122,7 @@ public class GameControlFruits : MonoBehaviour
     {
        
  // While this holds, the round is treated as running: prize hidden and all bet controls locked.
- if(!rows.rowStopped || !rows2.rowStopped || (!rows3.rowStopped && !rows4.rowStopped && !rows5.rowStopped)){
+ if(!rows.rowStopped || !rows2.rowStopped || !rows3.rowStopped || !rows4.rowStopped || !rows5.rowStopped){
              prizeValue=0;
             prizeText.enabled=false;
             resultsChecked=false;
@@ -168,19 +168,21 @@ public class GameControlFruits : MonoBehaviour
 
             prizeValue = 0;
         }
-        // Runs every frame, so any text written by the wheel or free-credit methods is replaced
-        // with cumulatedPrize on the next frame.
+        // Runs every frame; the wheel and free-credit methods set cumulatedPrize, so their amount
+        // stays.
         UpdateCumulatedPrizeText();
     }
 
     //credit sent from the wheel. if won beful then cumulated prize should display wheel prize
      internal void UpdateCumulatedPrizeFromWheel(int balanceAmount)
     {
+        cumulatedPrize = balanceAmount;
         cumulatedPrizeText.text = balanceAmount.ToString()+" $";
     }
 
     internal void UpdateCumulatedPrizeFromFree(int balanceAmountFree)
     {
+        cumulatedPrize = balanceAmountFree;
         cumulatedPrizeText.text = balanceAmountFree.ToString()+" $";
     }
 

@@ -278,7 +278,7 @@ public class GameControlVegas : MonoBehaviour
     {
         // While reels move, the prize is hidden and all bet and line controls are locked so the
         // bet and line count cannot change mid-spin.
-        if (!rows.rowStopped || !rows2.rowStopped || (!rows3.rowStopped && !rows4.rowStopped && !rows5.rowStopped))
+        if (!rows.rowStopped || !rows2.rowStopped || !rows3.rowStopped || !rows4.rowStopped || !rows5.rowStopped)
         {
 
             prizeValue = 0;
@@ -343,21 +343,23 @@ public class GameControlVegas : MonoBehaviour
             // Cleared here so the next spin's line checks start adding from zero.
             prizeValue = 0; // Reset prizeValue for the next round
         }
-        // Rewritten every frame from cumulatedPrize, so text set by the wheel or free-spin methods
-        // lasts only until the next frame.
+        // Rewritten every frame from cumulatedPrize, which the wheel and free-spin methods also
+        // set.
         UpdateCumulatedPrizeText();
     }
 
     /// <summary>
-    /// Only changes the shown text; cumulatedPrize and the saved balance stay as they were.
+    /// Sets cumulatedPrize and the shown text; the caller saves the balance.
     /// </summary>
     internal void UpdateCumulatedPrizeFromWheel(int balanceAmount) // After claimed reward from balance wheel
     {
+        cumulatedPrize = balanceAmount;
         cumulatedPrizeText.text = balanceAmount.ToString() + " $";
     }
 
     internal void UpdateCumulatedPrizeFromFree(int balanceAmountFree) // After claimed reward from N Free spin
     {
+        cumulatedPrize = balanceAmountFree;
         cumulatedPrizeText.text = balanceAmountFree.ToString() + " $";
     }
     private void UpdateCumulatedPrizeText()
