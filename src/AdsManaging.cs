@@ -18,6 +18,17 @@ public class AdsManaging : MonoBehaviour
         MaxSdk.InitializeSdk();
         InitializeInterstitialAds();
     }
+
+    // The SDK's events are static, so a destroyed instance takes its handlers off them.
+    private void OnDestroy()
+    {
+        MaxSdkCallbacks.Interstitial.OnAdLoadedEvent        -= OnInterstitialLoadedEvent;
+        MaxSdkCallbacks.Interstitial.OnAdLoadFailedEvent    -= OnInterstitialLoadFailedEvent;
+        MaxSdkCallbacks.Interstitial.OnAdDisplayedEvent     -= OnInterstitialDisplayedEvent;
+        MaxSdkCallbacks.Interstitial.OnAdClickedEvent       -= OnInterstitialClickedEvent;
+        MaxSdkCallbacks.Interstitial.OnAdHiddenEvent        -= OnInterstitialHiddenEvent;
+        MaxSdkCallbacks.Interstitial.OnAdDisplayFailedEvent -= OnInterstitialAdFailedToDisplayEvent;
+    }
     
     private void Update()
     {

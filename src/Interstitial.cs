@@ -19,6 +19,17 @@ public class Interstitial : MonoBehaviour
         // Load the first interstitial
         LoadInterstitial();
     }
+
+    // The SDK's events are static, so a destroyed instance takes its handlers off them.
+    void OnDestroy()
+    {
+        MaxSdkCallbacks.Interstitial.OnAdLoadedEvent -= OnInterstitialLoadedEvent;
+        MaxSdkCallbacks.Interstitial.OnAdLoadFailedEvent -= OnInterstitialLoadFailedEvent;
+        MaxSdkCallbacks.Interstitial.OnAdDisplayedEvent -= OnInterstitialDisplayedEvent;
+        MaxSdkCallbacks.Interstitial.OnAdClickedEvent -= OnInterstitialClickedEvent;
+        MaxSdkCallbacks.Interstitial.OnAdHiddenEvent -= OnInterstitialHiddenEvent;
+        MaxSdkCallbacks.Interstitial.OnAdDisplayFailedEvent -= OnInterstitialAdFailedToDisplayEvent;
+    }
     private string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
     int retryAttempt;
 
