@@ -526,8 +526,8 @@ public class GameControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Rounds the balance down to a multiple of 50; 1234 gives 1200, and a balance under 50 gives a
-    /// bet of 0.
+    /// Rounds the balance down to a multiple of 50; 1234 gives 1200, and a balance under 50 gives the
+    /// lowest bet, 50.
     /// </summary>
     public void MaxBet()
     {
