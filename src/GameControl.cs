@@ -300,7 +300,7 @@ public class GameControl : MonoBehaviour
         string stoppedSlot4 = rows4.stoppedSlot;
         string stoppedSlot5 = rows5.stoppedSlot;
 
-        string stoppedSlot_1 = rows.stoppedSlot2;
+        string stoppedSlot_2 = rows.stoppedSlot2;
         string stoppedSlot2_2 = rows2.stoppedSlot2;
         string stoppedSlot3_2 = rows3.stoppedSlot2;
         string stoppedSlot4_2 = rows4.stoppedSlot2;
@@ -320,7 +320,7 @@ public class GameControl : MonoBehaviour
 
         // Check each line
         CheckLineForPrize(stoppedSlot, stoppedSlot2, stoppedSlot3, stoppedSlot4, stoppedSlot5);
-        CheckLineForPrize2(stoppedSlot_1, stoppedSlot2_2, stoppedSlot3_2, stoppedSlot4_2, stoppedSlot5_2);
+        CheckLineForPrize2(stoppedSlot_2, stoppedSlot2_2, stoppedSlot3_2, stoppedSlot4_2, stoppedSlot5_2);
         CheckLineForPrize3(stoppedSlot_3, stoppedSlot2_3, stoppedSlot3_3, stoppedSlot4_3, stoppedSlot5_3);
         CheckLineForPrize4(stoppedSlot_4, stoppedSlot2_4, stoppedSlot3_4, stoppedSlot4_4, stoppedSlot5_4);
 
@@ -337,25 +337,25 @@ public class GameControl : MonoBehaviour
 
         // Counts each symbol in the line; positions do not matter, so three equal symbols anywhere
         // in the five pay.
-        Dictionary<string, int> affichage = new Dictionary<string, int>();
+        Dictionary<string, int> symbolCount = new Dictionary<string, int>();
         // Checks if something is in there
         foreach (string symbol in lineSymbols)
         {
-            if (affichage.ContainsKey(symbol))
+            if (symbolCount.ContainsKey(symbol))
             {
                 // If the dictionnary contains the word, we give it +1
-                affichage[symbol]++;
+                symbolCount[symbol]++;
             }
             else
             {
                 // Else we set it to 1
-                affichage[symbol] = 1;
+                symbolCount[symbol] = 1;
             }
         }
 
         // This helps give a prize if something appear more than another thing
         // In our case, a lot of wins are possible
-        foreach (var entry in affichage)
+        foreach (var entry in symbolCount)
         {
             // Within one line only one symbol can reach 3 or more, so a line pays at most once: 5
             // gives 1000, 4 gives 600, 3 gives 300.
@@ -385,25 +385,25 @@ public class GameControl : MonoBehaviour
         // Put all the words in an array
         string[] lineSymbols = { s1, s2, s3, s4, s5 };
 
-        Dictionary<string, int> affichage = new Dictionary<string, int>();
+        Dictionary<string, int> symbolCount = new Dictionary<string, int>();
         // Checks if something is in there
         foreach (string symbol in lineSymbols)
         {
-            if (affichage.ContainsKey(symbol))
+            if (symbolCount.ContainsKey(symbol))
             {
                 // If the dictionnary contains the word, we give it +1
-                affichage[symbol]++;
+                symbolCount[symbol]++;
             }
             else
             {
                 // Else we set it to 1
-                affichage[symbol] = 1;
+                symbolCount[symbol] = 1;
             }
         }
 
         // This helps give a prize if something appear more than another thing
         // In our case, a lot of wins are possible
-        foreach (var entry in affichage)
+        foreach (var entry in symbolCount)
         {
             if (entry.Value == 5)
             {
@@ -431,25 +431,25 @@ public class GameControl : MonoBehaviour
         // Put all the words in an array
         string[] lineSymbols = { s1, s2, s3, s4, s5 };
 
-        Dictionary<string, int> affichage = new Dictionary<string, int>();
+        Dictionary<string, int> symbolCount = new Dictionary<string, int>();
         // Checks if something is in there
         foreach (string symbol in lineSymbols)
         {
-            if (affichage.ContainsKey(symbol))
+            if (symbolCount.ContainsKey(symbol))
             {
                 // If the dictionnary contains the word, we give it +1
-                affichage[symbol]++;
+                symbolCount[symbol]++;
             }
             else
             {
                 // Else we set it to 1
-                affichage[symbol] = 1;
+                symbolCount[symbol] = 1;
             }
         }
 
         // This helps give a prize if something appear more than another thing
         // In our case, a lot of wins are possible
-        foreach (var entry in affichage)
+        foreach (var entry in symbolCount)
         {
             if (entry.Value == 5)
             {
@@ -477,25 +477,25 @@ public class GameControl : MonoBehaviour
         // Put all the words in an array
         string[] lineSymbols = { s1, s2, s3, s4, s5 };
 
-        Dictionary<string, int> affichage = new Dictionary<string, int>();
+        Dictionary<string, int> symbolCount = new Dictionary<string, int>();
         // Checks if something is in there
         foreach (string symbol in lineSymbols)
         {
-            if (affichage.ContainsKey(symbol))
+            if (symbolCount.ContainsKey(symbol))
             {
                 // If the dictionnary contains the word, we give it +1
-                affichage[symbol]++;
+                symbolCount[symbol]++;
             }
             else
             {
                 // Else we set it to 1
-                affichage[symbol] = 1;
+                symbolCount[symbol] = 1;
             }
         }
 
         // This helps give a prize if something appear more than another thing
         // In our case, a lot of wins are possible
-        foreach (var entry in affichage)
+        foreach (var entry in symbolCount)
         {
             if (entry.Value == 5)
             {
