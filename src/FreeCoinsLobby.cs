@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// </summary>
 public class FreeCoinsLobby : MonoBehaviour
 {
-    private LobbyControl gameControl;
+    private LobbyControl lobbyControl;
     public Rewarded rewarded;
     public TextMeshProUGUI toastMessageText1, toastMessageText2, toastMessageText3;
     public Button firstButton, secondButton, thirdButton;
@@ -21,14 +21,14 @@ public class FreeCoinsLobby : MonoBehaviour
 
     private void Awake()
     {
-        gameControl = FindObjectOfType<LobbyControl>();
+        lobbyControl = FindObjectOfType<LobbyControl>();
     }
 
     private void Start()
     {
         // Balance at start; each claim adds its coins to LobbyControl's current balance and writes
         // the total back.
-        balanceAmountFree = gameControl.cumulatedPrize;
+        balanceAmountFree = lobbyControl.cumulatedPrize;
         firstButton.onClick.AddListener(Claim200Coins);
         secondButton.onClick.AddListener(Claim500Coins);
         thirdButton.onClick.AddListener(Claim1000Coins);
@@ -134,14 +134,14 @@ public class FreeCoinsLobby : MonoBehaviour
         firstButton.interactable = false;
         yield return new WaitForSeconds(delayTime);
         firstButton.interactable = true;
-        balanceAmountFree = gameControl.cumulatedPrize + 200;
+        balanceAmountFree = lobbyControl.cumulatedPrize + 200;
         lastClaimTime1 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
         PlayerPrefs.SetString("LastClaimTime1", lastClaimTime1.ToString());
         PlayerPrefs.Save();
         AudioManager.Instance.PlaySFX("claiming");
         // Keeps LobbyControl's prize total in step with the saved balance.
-        gameControl.UpdateCumulatedPrizeFromFree(balanceAmountFree);
+        lobbyControl.UpdateCumulatedPrizeFromFree(balanceAmountFree);
     }
     
     private IEnumerator DelayedClaim2CoinsBack(float delayTime)
@@ -149,13 +149,13 @@ public class FreeCoinsLobby : MonoBehaviour
         firstButton.interactable = false;
         yield return new WaitForSeconds(delayTime);
         firstButton.interactable = true;
-        balanceAmountFree = gameControl.cumulatedPrize + 200;
+        balanceAmountFree = lobbyControl.cumulatedPrize + 200;
         lastClaimTime1 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
         PlayerPrefs.SetString("LastClaimTime1", lastClaimTime1.ToString());
         PlayerPrefs.Save();
         AudioManager.Instance.PlaySFX("claiming");
-        gameControl.UpdateCumulatedPrizeFromFree(balanceAmountFree);
+        lobbyControl.UpdateCumulatedPrizeFromFree(balanceAmountFree);
     }
     
     private IEnumerator DelayedClaim3CoinsBack(float delayTime)
@@ -163,12 +163,12 @@ public class FreeCoinsLobby : MonoBehaviour
         secondButton.interactable = false;
         yield return new WaitForSeconds(delayTime);
         secondButton.interactable = true;
-        balanceAmountFree = gameControl.cumulatedPrize + 500;
+        balanceAmountFree = lobbyControl.cumulatedPrize + 500;
         lastClaimTime2 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
         PlayerPrefs.SetString("LastClaimTime2", lastClaimTime2.ToString());
         PlayerPrefs.Save();
-        gameControl.UpdateCumulatedPrizeFromFree(balanceAmountFree);
+        lobbyControl.UpdateCumulatedPrizeFromFree(balanceAmountFree);
         AudioManager.Instance.PlaySFX("claiming");
     }
     
@@ -177,12 +177,12 @@ public class FreeCoinsLobby : MonoBehaviour
         secondButton.interactable = false;
         yield return new WaitForSeconds(delayTime);
         secondButton.interactable = true;
-        balanceAmountFree = gameControl.cumulatedPrize + 500;
+        balanceAmountFree = lobbyControl.cumulatedPrize + 500;
         lastClaimTime2 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
         PlayerPrefs.SetString("LastClaimTime2", lastClaimTime2.ToString());
         PlayerPrefs.Save();
-        gameControl.UpdateCumulatedPrizeFromFree(balanceAmountFree);
+        lobbyControl.UpdateCumulatedPrizeFromFree(balanceAmountFree);
         AudioManager.Instance.PlaySFX("claiming");
     }
     
@@ -191,12 +191,12 @@ public class FreeCoinsLobby : MonoBehaviour
         thirdButton.interactable = false;
         yield return new WaitForSeconds(delayTime);
         thirdButton.interactable = true;
-        balanceAmountFree = gameControl.cumulatedPrize + 1000;
+        balanceAmountFree = lobbyControl.cumulatedPrize + 1000;
         lastClaimTime3 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
         PlayerPrefs.SetString("LastClaimTime3", lastClaimTime3.ToString());
         PlayerPrefs.Save();
-        gameControl.UpdateCumulatedPrizeFromFree(balanceAmountFree);
+        lobbyControl.UpdateCumulatedPrizeFromFree(balanceAmountFree);
         AudioManager.Instance.PlaySFX("claiming");
     }
     
@@ -205,12 +205,12 @@ public class FreeCoinsLobby : MonoBehaviour
         thirdButton.interactable = false;
         yield return new WaitForSeconds(delayTime);
         thirdButton.interactable = true;
-        balanceAmountFree = gameControl.cumulatedPrize + 1000;
+        balanceAmountFree = lobbyControl.cumulatedPrize + 1000;
         lastClaimTime3 = DateTime.Now;
         PlayerPrefs.SetInt("balance", balanceAmountFree);
         PlayerPrefs.SetString("LastClaimTime3", lastClaimTime3.ToString());
         PlayerPrefs.Save();
-        gameControl.UpdateCumulatedPrizeFromFree(balanceAmountFree);
+        lobbyControl.UpdateCumulatedPrizeFromFree(balanceAmountFree);
         AudioManager.Instance.PlaySFX("claiming");
     }
 }
