@@ -49,7 +49,7 @@ public static class Scenes
         Button("home", null, () => transition.BackToHome("Lobby"));
         Wheel<Roulette>(rewarded);
         FreeCoins<FreeCoins>("coins", rewarded);
-        FreeCoins<testt>("bonus", null);
+        FreeCoins<InstantFreeCoins>("bonus", null);
     }
 
     // Interstitial shows each ad it loads, so it stays out of the scenes that hold AdsManaging.

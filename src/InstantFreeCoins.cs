@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// Handles three free-coin buttons with cooldowns of 5, 15 and 30 minutes. Claim times persist in
 /// PlayerPrefs, so cooldowns carry across sessions.
 /// </summary>
-public class testt : MonoBehaviour
+public class InstantFreeCoins : MonoBehaviour
 {
     private GameControl gameControl;
     public TextMeshProUGUI toastMessageText1; // TextMeshPro for the first toast message
